@@ -1,0 +1,69 @@
+using UnityEngine;
+
+public class LoadCheckin : MonoBehaviour
+{
+	private Vector3 vLivePos;
+
+	public GameObject StartModuleMap;
+
+	public GameObject gMissions;
+
+	/// <summary>
+	/// Restores saved progress onto the Player and GameMaster when the scene starts. The check on
+	/// the Mission key tells a saved game from a fresh start; on a fresh start the components keep
+	/// their own defaults.
+	/// </summary>
+	private void Start()
+	{
+		if (PlayerPrefs.HasKey("Mission"))
+		{
+			// Requires an object tagged Player carrying these three components and an object named
+			// GameMaster with EnemyDown.
+			PlayerMachineAmmo machineAmmo = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerMachineAmmo>();
+			PlayerPistolAmmo pistolAmmo = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerPistolAmmo>();
+			PlayerHealth health = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerHealth>();
+			EnemyDown enemyDown = GameObject.Find("GameMaster").GetComponent<EnemyDown>();
+			machineAmmo.SetAmmo(this.GetAmmoMachine());
+			pistolAmmo.SetAmmo(this.GetAmmoPistol());
+			health.SetLife(this.GetLife());
+			enemyDown.SetEnemyDown(this.GetScore());
+			// The score is handed to EnemyDown once and then cleared, so a later load does not add
+			// it a second time.
+			PlayerPrefs.SetInt("Score", 0);
+		}
+	}
+
+	private void Update()
+	{
+	}
+
+	public int GetAmmoPistol()
+	{
+		int iValue = PlayerPrefs.GetInt("AmmoPistol");
+		return iValue;
+	}
+
+	public int GetAmmoMachine()
+	{
+		int iValue = PlayerPrefs.GetInt("AmmoMachine");
+		return iValue;
+	}
+
+	public int GetMission()
+	{
+		int iValue = PlayerPrefs.GetInt("Mission");
+		return iValue;
+	}
+
+	public int GetLife()
+	{
+		int iValue = PlayerPrefs.GetInt("Life");
+		return iValue;
+	}
+
+	public int GetScore()
+	{
+		int iValue = PlayerPrefs.GetInt("Score");
+		return iValue;
+	}
+}
