@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Per-frame ray from this object's forward axis; the only response to what it hits is in
-/// BloodEnemy, which routes a hit by enemy object name and collider part.
+/// Per-frame ray from this object's forward axis; what it hits is handed to BloodEnemy, which
+/// routes a hit by enemy object name and collider part.
 /// </summary>
 public class BulletRayCast: MonoBehaviour {
 	RaycastHit hitCons;
@@ -27,9 +27,15 @@ void Update() {
 	Vector3 Direction = transform.TransformDirection(Vector3.forward * Distance);
 	
 	if(Physics.Raycast(transform.position,Direction,out hitCons,10)){
+		hit = hitCons;
 	}
 	
+	// The top object's name, and the collider hit when it is a part below it (HeadCollider).
 	if(hit.transform != null){
+		EnemyName = hit.transform.root.name;
+		BodyName = hit.transform == hit.transform.root ? string.Empty : hit.transform.name;
+		BloodEnemy(EnemyName, BodyName);
+		hit = new RaycastHit();
 	}
 	
 }

@@ -22,7 +22,7 @@ public class TimeRespawn : MonoBehaviour {
 		OpenDoor openDoor = GameObject.Find ("DoorFront").GetComponent <OpenDoor> ();
 
 		fCurrentTime = fCurrentTime + Time.time ;
-		if (bRespawn = false) 
+		if (bRespawn == false) 
 		{
 			bRespawn = true;
 			fCurrentTime = 0;

@@ -35,6 +35,11 @@ public class WebFunctions : MonoBehaviour
 
 	private string suporteLocalizacao;
 
+	/// <summary>
+	/// The address of the game's web service, used by both calls.
+	/// </summary>
+	public string enderecoServico = "http://games.example/";
+
 	private void Start()
 	{
 	}
@@ -100,13 +105,13 @@ public class WebFunctions : MonoBehaviour
 			sApp
 		});
 		// Only the parameter string is rewritten, so the slashes of the service URL stay intact.
-		base.StartCoroutine(this.wsCriaPerfilDispositivo("http://games.example/wb/salvaPerfilDispositivo.asmx/Salva" + sParametros.Replace("/", "_")));
+		base.StartCoroutine(this.wsCriaPerfilDispositivo(this.enderecoServico + "wb/salvaPerfilDispositivo.asmx/Salva" + sParametros.Replace("/", "_")));
 	}
 
 	public void criaCodigoUsuario(string nomeUsuario)
 	{
 		// The name goes into the query as given, with no escaping.
-		base.StartCoroutine(this.wsCriaUsuario("http://games.example/wb/novoUsuario.asmx/Salva?slogin=" + nomeUsuario));
+		base.StartCoroutine(this.wsCriaUsuario(this.enderecoServico + "wb/novoUsuario.asmx/Salva?slogin=" + nomeUsuario));
 	}
 
 	/// <summary>
