@@ -21,6 +21,7 @@ public abstract class GameTest : IDisposable
 	{
 		Host.Reset();
 		File.Delete(PlayerPrefs.path);
+		PlayerPrefs.path = null;
 	}
 
 	protected static bool Shows(string text) { return Host.drawn.Any(d => d.text == text); }

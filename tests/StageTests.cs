@@ -19,7 +19,7 @@ public class StageTests : GameTest
 		Assert.Equal(9, Kills);
 		Assert.Equal(0, PlayerPrefs.GetInt("Score"));
 
-		PlayerPrefs.DeleteAll();
+		PlayerPrefs.DeleteKey("Mission");
 		Stage();
 		Assert.Equal(100, Player.GetComponent<PlayerHealth>().GetLife());
 	}

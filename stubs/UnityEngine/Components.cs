@@ -13,7 +13,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
 	}
@@ -34,10 +33,10 @@ namespace UnityEngine
 	/// <summary>Forces change a velocity; the host moves the object by it every frame.</summary>
 	public class Rigidbody : Component
 	{
-		public float mass = 1;
 		public Vector3 velocity;
 
-		public void AddForce(Vector3 force) { velocity += force * (Time.deltaTime / mass); }
+		/// <summary>A force on a mass of 1 for one frame.</summary>
+		public void AddForce(Vector3 force) { velocity += force * Time.deltaTime; }
 
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 
@@ -160,7 +159,6 @@ namespace UnityEngine
 
 	public class GUIText : Behaviour
 	{
-		public string text;
 	}
 
 	public class GUITexture : Behaviour

@@ -79,6 +79,8 @@ namespace UnityEngine
 		static string file;
 		static Dictionary<string, object> values;
 
+		static PlayerPrefs() { AppDomain.CurrentDomain.ProcessExit += (s, e) => Save(); }
+
 		/// <summary>The file of the stored values; setting it reads that file.</summary>
 		public static string path
 		{
@@ -93,7 +95,6 @@ namespace UnityEngine
 				if (values == null)
 				{
 					values = new Dictionary<string, object>();
-					AppDomain.CurrentDomain.ProcessExit += (s, e) => Save();
 					if (File.Exists(path))
 						foreach (string[] line in File.ReadAllLines(path).Select(l => l.Split('\t')).Where(l => l.Length == 3))
 							values[Uri.UnescapeDataString(line[1])] = line[0] == "i" ? (object)int.Parse(line[2]) : Uri.UnescapeDataString(line[2]);
@@ -105,8 +106,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
 		public static void DeleteKey(string key) { Values.Remove(key); }
-
-		public static void DeleteAll() { Values.Clear(); }
 
 		public static int GetInt(string key, int defaultValue = 0)
 		{
@@ -201,7 +200,7 @@ namespace UnityEngine
 				if (enter >= 0 && enter <= exit && enter <= best)
 				{
 					best = enter;
-					hitInfo = new RaycastHit { collider = c, distance = enter, point = origin + d * enter };
+					hitInfo = new RaycastHit { collider = c };
 				}
 			}
 			return hitInfo.collider != null;
