@@ -23,6 +23,7 @@ public class OnScreenKeyboard : MonoBehaviour
 	public TextMesh Output;
 
 	static readonly KeyClass none = new KeyClass(KeyClass.Letter, string.Empty);
+	static readonly KeyClass[] keys = Keys();
 	KeyClass pressed = none;
 	int pressedFrame = -1;
 
@@ -32,12 +33,22 @@ public class OnScreenKeyboard : MonoBehaviour
 		get { return pressedFrame == Time.frameCount - 1 ? pressed : none; }
 	}
 
+	/// <summary>The letters A to Z, then Return.</summary>
+	static KeyClass[] Keys()
+	{
+		KeyClass[] all = new KeyClass[27];
+		for (int i = 0; i < 26; i++)
+			all[i] = new KeyClass(KeyClass.Letter, ((char)('A' + i)).ToString());
+		all[26] = new KeyClass(KeyClass.Return, "\n");
+		return all;
+	}
+
 	void OnGUI()
 	{
 		float size = Screen.width / 13f;
-		for (int i = 0; i < 27; i++)
+		for (int i = 0; i < keys.Length; i++)
 		{
-			KeyClass key = i < 26 ? new KeyClass(KeyClass.Letter, ((char)('A' + i)).ToString()) : new KeyClass(KeyClass.Return, "\n");
+			KeyClass key = keys[i];
 			Rect rect = new Rect(i % 13 * size, Screen.height - (3 - i / 13) * size, i < 26 ? size : size * 2, size);
 			if (GUI.Button(rect, i < 26 ? key.text : "Return"))
 			{

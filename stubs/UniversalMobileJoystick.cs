@@ -29,6 +29,7 @@ namespace UniversalMobileJoystick
 			myName = name;
 			touchId = -1;
 			touchZoneTexture = GetComponent<GUITexture>();
+			// Instance makes the manager if the scene has none yet; Obsolete has it gather this control.
 			if (TouchManager.Instance)
 				TouchManager.Obsolete();
 		}
