@@ -44,17 +44,17 @@ public class cGetData : MonoBehaviour
 				bMsgBoxYesNo = true;
 			} 
         }
-		// Once cd_Usuario exists, the loading message shows and the scene loads more than one
-		// second after this scene started.
+		// Once cd_Usuario exists, the loading message shows and the load is tried each frame until
+		// more than one second (of the current minute) has passed since this scene started.
 		if (bMsgBoxYesNo && PlayerPrefs.HasKey ("cd_Usuario")) 
 		{
 			bMsgBoxYesNo = false;
 			bSave = true;
             Keyboard.gameObject.SetActive(false);
-			if(seconds > 1)
-			{
-				Application.LoadLevel("SelectSoldier");			
-			}
+		}
+		if(bSave && seconds > 1)
+		{
+			Application.LoadLevel("SelectSoldier");			
 		}
 	}
 

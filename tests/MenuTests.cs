@@ -43,11 +43,10 @@ public class MenuTests : GameTest
 			service.output = null;
 			Scenes.serviceAddress = service.address;
 			Host.Open("Registry");
-			Host.Wait(2);
 			Type("ABCDEFGHIJKL");
 			Assert.True(Shows("Confirms player name?"));
 			Host.Click("Yes");
-			for (int i = 0; i < 10 && Application.loadedLevelName == "Registry"; i++)
+			for (int i = 0; i < 90 && Application.loadedLevelName == "Registry"; i++)
 				Host.Frame();
 			Assert.Equal("ABCDEFGHIJ", PlayerPrefs.GetString("nm_Usuario"));
 			Assert.Equal("1", PlayerPrefs.GetString("cd_Usuario"));
