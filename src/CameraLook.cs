@@ -56,7 +56,7 @@ public void ResetCam (){
 public Quaternion LastAngle()
 {
 	
-	return Quaternion.Euler(0, transform.rotation.x ,0);
+	return Quaternion.Euler(0, transform.rotation.eulerAngles.y ,0);
 }
 
 }

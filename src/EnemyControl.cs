@@ -447,11 +447,11 @@ public class EnemyControl : MonoBehaviour {
 			
 			bBlood = false;
 			TimeDeath = t;
-			
+			iHit = 0;
 		}
 		
-		// Reaction 5 resets iHit to 0 so the fall plays once; 4, 7 and 8 keep iHit and apply again
-		// every frame.
+		// Reactions 4, 5 and 7 reset iHit to 0 so the fall plays once and the stand-up timer runs;
+		// 8 keeps iHit until the half-second reset of animator Hit 6.
 		if(iHit == 5)
 		{
 			
@@ -481,11 +481,12 @@ public class EnemyControl : MonoBehaviour {
 			bHit = true;
 			bLife = false;
 			animator.SetBool("Walk", false);
-			// Reaction 7 uses the same animator value as 5 but keeps iHit at 7.
+			// Reaction 7 uses the same animator value as 5.
 			animator.SetInteger("Hit",5);
 			animator.SetBool("Life", bLife);
 			TimeDeath = t;
 			bBlood = false;
+			iHit = 0;
 		}
 		
 		if(iHit == 8)

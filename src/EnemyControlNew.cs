@@ -133,7 +133,7 @@ public class EnemyControlNew : MonoBehaviour
         PlayerHealth ph = Player.GetComponent<PlayerHealth>();
 
         // Flinch codes 1 to 3 are cleared after half a second so the hit animation does not keep
-        // replaying. Codes 5 and above get the same half-second reset below.
+        // replaying. Codes 4 and above get the same half-second reset below.
         if (animator.GetInteger("Hit") > 0 && (animator.GetInteger("Hit") <= 3))
         {
             if (RespawnSec >= 0.5f)
@@ -164,7 +164,7 @@ public class EnemyControlNew : MonoBehaviour
             }
         }
 
-        if (animator.GetInteger("Hit") >= 5)
+        if (animator.GetInteger("Hit") >= 4)
         {
             if (RespawnSec >= 0.5f)
             {

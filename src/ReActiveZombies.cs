@@ -43,9 +43,8 @@ public class ReActiveZombies : MonoBehaviour {
 
 		int totalZombiesDown = ED.GetEnemyDown();
 
-		// Adds the whole time since Start on every frame, not the frame delta, so the total grows
-		// faster each frame and fTimeRespawn is reached sooner the longer the scene runs.
-		fCurrentTime = fCurrentTime + (Time.time-fStartTime);
+		// Adds the frame time, so fTimeRespawn is reached once per interval.
+		fCurrentTime = fCurrentTime + Time.deltaTime;
 
 		if(totalZombiesDown > 1){
 			
@@ -88,8 +87,8 @@ public class ReActiveZombies : MonoBehaviour {
 				foreach(GameObject zs in Zombies){
 				
 					
-					// The array element is fetched by isz, not zs, so isz must stay below
-					// Zombies.Length or indexing fails.
+					// isz counts the zombies woken; once it reaches iTotalNumberZombiesScene the
+					// wake-up ends after this pass.
 					if( isz >= iTotalNumberZombiesScene ){
 						
 						bStartZombies = true;
@@ -97,7 +96,7 @@ public class ReActiveZombies : MonoBehaviour {
 						
 					}
 					
-					EnemyControl ECSC = Zombies[isz].GetComponent<EnemyControl>();
+					EnemyControl ECSC = zs.GetComponent<EnemyControl>();
 					
 					zs.SetActive(true);
 					ECSC.RespawnActive();
@@ -129,6 +128,7 @@ public class ReActiveZombies : MonoBehaviour {
 							if(iZombieRes >= iTotalNumberZombiesScene ){
 								
 								bStartZombies = true;
+								iZombieRes =0;
 								break;
 								
 								
@@ -150,16 +150,16 @@ public class ReActiveZombies : MonoBehaviour {
 
 							ECSC.RespawnActive();
 							
+						}
+						
+						// The cursor moves on past a living zombie too.
+						iZombieRes++;
+						
+						// Wraps the cursor so respawning cycles through the whole array.
+						if(iZombieRes >= Zombies.Length){
 							
-							iZombieRes++;
+							iZombieRes =0;
 							
-							// Wraps the cursor so respawning cycles through the whole array.
-							if(iZombieRes >= Zombies.Length){
-								
-								iZombieRes =0;
-								
-							}
-
 						}
 
 					}

@@ -44,9 +44,8 @@ public class Respawn : MonoBehaviour {
 		int iedown = AED.GetEnemyDown();
 
 
-		// Index 0 of ZombiesCivil is never picked, since the lower bound is 1 and the upper bound
-		// is exclusive.
-		int aux = Random.Range( 1, ZombiesCivil.Length); //aux to respawn zombie civil
+		// Any index of ZombiesCivil can be picked; the upper bound is exclusive.
+		int aux = Random.Range( 0, ZombiesCivil.Length); //aux to respawn zombie civil
 
 
 
@@ -250,12 +249,11 @@ public class Respawn : MonoBehaviour {
 
 
 								
-								// Rerolls until it differs from the last civil used; with fewer
-								// than three civil zombies only index 1 exists and this never ends
-								// once iLastRespawn is 1.
-								while ( aux == iLastRespawn){
+								// Rerolls until it differs from the last civil used; a single
+								// civil zombie cannot differ, so it is not rerolled.
+								while ( aux == iLastRespawn && ZombiesCivil.Length > 1){
 									
-									aux = Random.Range( 1, ZombiesCivil.Length);
+									aux = Random.Range( 0, ZombiesCivil.Length);
 									
 								}
 								
@@ -264,7 +262,7 @@ public class Respawn : MonoBehaviour {
 										EnemyControl ECS = ZombiesCivil[aux].GetComponent<EnemyControl>();
 										
 										// Dead civil zombies are skipped, leaving that point empty
-										// this wave.
+										// this wave, and the next point rerolls.
 										if(!ECS.isDead()){
 											
 											ZombiesCivil[aux].transform.position = PointRespawn[ i ].transform.position;
@@ -297,6 +295,8 @@ public class Respawn : MonoBehaviour {
 											iLastRespawn = aux;
 											
 											ngo++; //Cuenta el numero de zombies que ha spawnreado
+										}else{
+											aux = iLastRespawn;
 										}
 									}
 									
@@ -308,9 +308,9 @@ public class Respawn : MonoBehaviour {
 						
 
 						if(bDetect){
-							// Resets only when every point was filled; a skipped point leaves ngo
-							// short and blocks specials next time.
-							if( ngo == PointRespawn.Length){
+							// Resets after every wave, even one with a skipped point, so the
+							// next wave counts the civil zombies again and may place a special.
+							if( ngo > 0){
 								
 								ngo = 0;
 							}

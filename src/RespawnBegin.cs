@@ -208,9 +208,9 @@ public class RespawnBegin : MonoBehaviour
 					{
 						EnemyControl GetEnemyControl = ZombiesCivil[iRespawn].GetComponent <EnemyControl> ();
 		
-						// A dead civil zombie is skipped for this point, and the same index is
-						// tried again for the next point.
-						if(!GetEnemyControl.isDead())
+						// A dead civil zombie, or one still active from before, is skipped and
+						// this point left empty; the next index is tried for the next point.
+						if(!GetEnemyControl.isDead() && !ZombiesCivil[iRespawn].activeSelf)
 						{	
 							ZombiesCivil[iRespawn].transform.position = PointRespawn[i].transform.position;
 							ZombiesCivil[iRespawn].SetActive(true);
@@ -230,9 +230,9 @@ public class RespawnBegin : MonoBehaviour
 								ZombiesCivil[iRespawn].GetComponent <EnemyControl> ().Turbo(3.5f);
 								ZombiesCivil[iRespawn].GetComponent <EnemyControl> ().Force (20);
 							}
-							iRespawn++;
 							ngo++;
 						}
+						iRespawn++;
 					}
 				}	
 			}

@@ -30,9 +30,8 @@ public class RespawnZombiePrefab : MonoBehaviour
 		int Ziti = GameObject.FindGameObjectsWithTag ("Enemy").Length;
 		
 		
-		// Each frame adds the whole time since Start, not the frame time; e.g. 10 s after Start,
-		// each frame adds about 10.
-		fCurrentTime = fCurrentTime + (Time.time - fStartTime) ;
+		// Each frame adds the frame time, so a zombie is placed once per fTimeRespawn.
+		fCurrentTime = fCurrentTime + Time.deltaTime ;
 
 		// Starts after more than 3 kills, clearing the timer and arming the first spawn.
 		if (Countdown > 3 && !bStart)
@@ -61,7 +60,7 @@ public class RespawnZombiePrefab : MonoBehaviour
 		} 
 		if (bStart) 
 		{
-			if(iRespawn > 4 && Ziti <= ZombiesinScene)
+			if(iRespawn > 4 && Ziti <= ZombiesinScene && iZombie > 0)
 			{
 				iZombie--;
 			}

@@ -47,9 +47,8 @@ public class RespawnZombiesInfinityWave : MonoBehaviour
 		}
 		
 
-		// Elapsed time since fStartTime is added every frame. fStartTime resets after each spawn,
-		// so the growth restarts then.
-		fCurrentTime = fCurrentTime + (Time.time - fStartTime) ;
+		// The frame time is added every frame, so a zombie is placed once per fTimeRespawn.
+		fCurrentTime = fCurrentTime + Time.deltaTime ;
 		if (Countdown > 1 && !bPausa && fCurrentTime > fTimeRespawn ) 
 		{				
 			fStartTime = Time.time;

@@ -110,8 +110,8 @@ public class WebFunctions : MonoBehaviour
 
 	public void criaCodigoUsuario(string nomeUsuario)
 	{
-		// The name goes into the query as given, with no escaping.
-		base.StartCoroutine(this.wsCriaUsuario(this.enderecoServico + "wb/novoUsuario.asmx/Salva?slogin=" + nomeUsuario));
+		// The name is escaped, so its characters cannot change the query.
+		base.StartCoroutine(this.wsCriaUsuario(this.enderecoServico + "wb/novoUsuario.asmx/Salva?slogin=" + System.Uri.EscapeDataString(nomeUsuario)));
 	}
 
 	/// <summary>

@@ -36,8 +36,8 @@ public class IdleRunJump : MonoBehaviour
             // The move uses the vector stored from the previous frame's input. Normalize gives
             // full speed at any stick tilt, e.g. (0.3, 0, 0.3) becomes length 1.
             movement.Normalize();
-            movement = transform.TransformDirection(movement);
-            character.SimpleMove(movement);
+            Vector3 worldMovement = transform.TransformDirection(movement);
+            character.SimpleMove(worldMovement);
 
 
             // With backward input (v < 0), neither the animator nor movement is updated, so the

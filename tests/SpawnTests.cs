@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -7,6 +8,17 @@ public class SpawnTests : GameTest
 	static bool Near(GameObject zombie, GameObject point) { return Vector3.Distance(zombie.transform.position, point.transform.position) < 1; }
 
 	static int Active(GameObject[] zombies) { return zombies.Count(z => z.activeSelf); }
+
+	/// <summary>A zombie killed and then blown up: dead, and put away.</summary>
+	static void Corpse(GameObject zombie)
+	{
+		EnemyControl control = Place(zombie, new Vector3(0, 0, 30));
+		control.Death();
+		control.Explode();
+		Host.Frame();
+	}
+
+	static bool Failed { get { return Host.log.Any(line => line.StartsWith("Exception")); } }
 
 	[Theory]
 	[InlineData(0, 0, 100, 10, "ZombieSoldier")]
@@ -36,6 +48,20 @@ public class SpawnTests : GameTest
 	}
 
 	[Fact]
+	public void ADeadCivilZombieLeavesItsPointEmptyAndThePlacedOnesAreNotMovedAgain()
+	{
+		RespawnBegin respawn = Stage();
+		Corpse(respawn.ZombiesCivil[1]);
+		Host.Enter(GameObject.Find("DoorFront"), Player);
+		Host.Wait(2.1f);
+		Assert.False(respawn.ZombiesCivil[1].activeSelf);
+		foreach (int i in new[] { 0, 2, 3 })
+			Assert.True(Near(respawn.ZombiesCivil[i], respawn.PointRespawn[i]));
+		Host.Frame();
+		Assert.True(Near(respawn.ZombiesCivil[0], respawn.PointRespawn[0]));
+	}
+
+	[Fact]
 	public void AnAreaFillsItsPointsAfterThePlayerEntersAndAgainWhenItsZombiesAreGone()
 	{
 		RespawnBegin begin = Stage();
@@ -50,33 +76,103 @@ public class SpawnTests : GameTest
 		Host.Enter(area.gameObject, Player);
 		Host.Frame();
 		Assert.True(area.isDanger());
-		Assert.InRange(Active(begin.ZombiesCivil), 2, 3);
+		Assert.InRange(Active(begin.ZombiesCivil), 2, 4);
 		Assert.Contains(begin.PointRespawn, p => begin.ZombiesCivil.Any(z => z.activeSelf && Near(z, p)));
 		foreach (GameObject zombie in begin.ZombiesCivil)
 			zombie.SetActive(false);
 		Host.Frame();
-		Assert.InRange(Active(begin.ZombiesCivil), 2, 3);
+		Assert.InRange(Active(begin.ZombiesCivil), 2, 4);
+	}
+
+	static Respawn Area(RespawnBegin begin, GameObject[] civils, GameObject[] points)
+	{
+		Respawn area = Scenes.Make("Area", Vector3.zero, null).AddComponent<Respawn>();
+		area.ZombieSoldier = begin.ZombieSoldier;
+		area.ZombiePoliceman = begin.ZombiePoliceman;
+		area.ZombieNurce = begin.ZombieNurce;
+		area.ZombiesCivil = civils;
+		area.PointRespawn = points;
+		Host.Frame();
+		Host.Enter(area.gameObject, Player);
+		return area;
 	}
 
 	[Fact]
-	public void AfterTwoKillsThePoolWakesAndADeadZombieComesBackAtARandomPoint()
+	public void AnAreaWithTwoCivilZombiesFillsItsPointsWithoutHanging()
 	{
 		RespawnBegin begin = Stage();
+		Area(begin, begin.ZombiesCivil.Take(2).ToArray(), begin.PointRespawn);
+		Assert.True(Task.Run(() => Host.Frame()).Wait(5000));
+		Assert.Equal(2, Active(begin.ZombiesCivil));
+	}
+
+	[Fact]
+	public void AnAreaRerollsPastADeadCivilZombie()
+	{
+		RespawnBegin begin = Stage();
+		Corpse(begin.ZombiesCivil[1]);
+		Corpse(begin.ZombiesCivil[2]);
+		Area(begin, begin.ZombiesCivil, Enumerable.Repeat(begin.PointRespawn, 10).SelectMany(p => p).ToArray());
+		Host.Frame();
+		Assert.True(begin.ZombiesCivil[0].activeSelf && begin.ZombiesCivil[3].activeSelf);
+	}
+
+	[Fact]
+	public void AfterAWaveWithAnEmptyPointTheAreaPlacesASpecialAgain()
+	{
+		RespawnBegin begin = Stage();
+		Player.GetComponent<PlayerMachineAmmo>().iReload = 0;
+		Corpse(begin.ZombiesCivil[1]);
+		Area(begin, begin.ZombiesCivil.Take(2).ToArray(), begin.PointRespawn);
+		Host.Frame();
+		Assert.True(begin.ZombieSoldier.activeSelf);
+		Assert.Equal(0, Active(begin.ZombiesCivil));
+		begin.ZombieSoldier.SetActive(false);
+		Host.Frame();
+		Assert.True(begin.ZombieSoldier.activeSelf);
+	}
+
+	static ReActiveZombies Pool(GameObject[] zombies)
+	{
 		ReActiveZombies pool = Scenes.Make("Pool", Vector3.zero, null).AddComponent<ReActiveZombies>();
-		pool.Zombies = begin.ZombiesCivil.Concat(new[] { begin.ZombiePoliceman }).ToArray();
+		pool.Zombies = zombies;
+		pool.fTimeRespawn = 1;
 		Host.Wait(0.5f);
 		Assert.Equal(0, Active(pool.Zombies));
 		Kills = 2;
-		Host.Frame();
-		Assert.Equal(5, Active(pool.Zombies));
-		EnemyControl dead = pool.Zombies[0].GetComponent<EnemyControl>();
+		Host.Wait(0.1f);
+		Assert.Equal(zombies.Length, Active(pool.Zombies));
+		return pool;
+	}
+
+	[Fact]
+	public void AfterTwoKillsThePoolWakesAndADeadZombieComesBackAtARandomPointOnceTheIntervalIsOver()
+	{
+		RespawnBegin begin = Stage();
+		ReActiveZombies pool = Pool(begin.ZombiesCivil);
+		EnemyControl dead = pool.Zombies[1].GetComponent<EnemyControl>();
 		dead.Explode();
 		Host.Frame();
 		Assert.False(dead.gameObject.activeSelf);
-		Host.Wait(1);
+		Host.Wait(0.5f);
+		Assert.False(dead.gameObject.activeSelf);
+		Host.Wait(0.5f);
 		Assert.True(dead.gameObject.activeSelf);
 		Assert.False(dead.isRespawn());
 		Assert.Contains(begin.PointRespawn.Skip(1), p => Near(dead.gameObject, p));
+		Assert.False(Failed);
+	}
+
+	[Fact]
+	public void ADeadZombiePastThePoolCountSendsTheCursorBackToTheStart()
+	{
+		RespawnBegin begin = Stage();
+		ReActiveZombies pool = Pool(begin.ZombiesCivil.Concat(new[] { begin.ZombiePoliceman }).ToArray());
+		pool.Zombies[4].GetComponent<EnemyControl>().Explode();
+		Host.Wait(2);
+		pool.Zombies[0].GetComponent<EnemyControl>().Explode();
+		Host.Wait(1);
+		Assert.True(pool.Zombies[0].activeSelf);
 	}
 
 	[Fact]
@@ -91,6 +187,8 @@ public class SpawnTests : GameTest
 		Assert.Equal(0, Active(begin.ZombiesCivil));
 		Kills = 2;
 		Host.Wait(0.5f);
+		Assert.Equal(1, Active(begin.ZombiesCivil));
+		Host.Wait(0.6f);
 		Assert.Equal(2, Active(begin.ZombiesCivil));
 		Assert.True(begin.ZombiesCivil.Take(2).All(z => begin.PointRespawn.Skip(1).Any(p => Near(z, p))));
 		Host.Wait(2);
@@ -114,14 +212,29 @@ public class SpawnTests : GameTest
 		Host.Wait(1);
 		Assert.Equal(0, Active(spawner.Zombie));
 		Kills = 4;
-		Host.Wait(1);
-		Assert.Equal(3, spawner.CountRespawn());
+		Host.Wait(0.5f);
 		for (int i = 0; i < 3; i++)
 		{
+			Host.Wait(1);
+			Assert.Equal(i + 1, spawner.CountRespawn());
 			Assert.True(Near(spawner.Zombie[i], spawner.LocalRespawn[i]));
 			Assert.Equal("ZombieCivil" + i + (i + 1), spawner.Zombie[i].name);
 		}
 		Assert.Equal(new[] { "Crate1", "Crate2", "Crate3" }, GameObject.FindGameObjectsWithTag("Crate").Select(c => c.name));
+	}
+
+	[Fact]
+	public void PastTheFifthPointTheSpawnerGoesOnPlacing()
+	{
+		RespawnBegin begin = Stage();
+		RespawnZombiePrefab spawner = Scenes.Make("RespawnZombiePrefab", Vector3.zero, null).AddComponent<RespawnZombiePrefab>();
+		spawner.Zombie = begin.ZombiesCivil.Concat(new[] { begin.ZombiePoliceman, begin.ZombieNurce }).ToArray();
+		spawner.LocalRespawn = begin.PointRespawn.Concat(begin.PointRespawn.Take(2)).ToArray();
+		spawner.fTimeRespawn = 0.2f;
+		Kills = 4;
+		Host.Wait(1.5f);
+		Assert.True(spawner.CountRespawn() > 5);
+		Assert.False(Failed);
 	}
 
 	[Fact]

@@ -50,6 +50,13 @@ public class StageTests : GameTest
 		Assert.InRange(animator.GetFloat("Direction"), 0.55f, 0.6f);
 		Assert.InRange(Player.transform.position.z, 0.7f, 0.8f);
 		Assert.InRange(Player.transform.position.x, 0.5f, 0.6f);
+
+		Player.transform.position = Vector3.zero;
+		Player.transform.Rotate(0, 90, 0);
+		Host.SetAxis("Vertical", -1);
+		Host.Wait(1);
+		Assert.InRange(Player.transform.position.x, 0.75f, 0.85f);
+		Assert.InRange(Player.transform.position.z, -0.65f, -0.55f);
 	}
 
 	[Fact]
@@ -80,6 +87,7 @@ public class StageTests : GameTest
 		Host.Touch(0, new Vector2(800, 120), TouchPhase.Began);
 		Host.Frame();
 		Assert.Equal(15, camera.localEulerAngles.y, 1);
+		Assert.Equal(15, camera.GetComponent<CameraLook>().LastAngle().eulerAngles.y, 1);
 	}
 
 	[Fact]

@@ -73,6 +73,15 @@ public class ZombieTests : GameTest
 		Host.Wait(0.2f);
 		Assert.True(animator.GetBool("Life"));
 		Assert.True(zombie.activeSelf && !control.isDead());
+
+		foreach (System.Action knockDown in new System.Action[] { control.Hit4, control.Hit7 })
+		{
+			knockDown();
+			Host.Frame();
+			Assert.False(animator.GetBool("Life"));
+			Host.Wait(5.1f);
+			Assert.True(animator.GetBool("Life"));
+		}
 	}
 
 	[Fact]
@@ -130,6 +139,18 @@ public class ZombieTests : GameTest
 		Assert.True(control.isDead());
 		Assert.Equal(control.transform.position.y + 1, GameObject.Find("Acomunicator").transform.position.y);
 		Assert.Null(GameObject.Find("ZombiePolicemanLoot"));
+	}
+
+	[Fact]
+	public void AKnockedDownNewZombieStandsAgain()
+	{
+		EnemyControlNew control = NewZombie(Stage());
+		control.Hit4();
+		Host.Frame();
+		Animator animator = control.GetComponent<Animator>();
+		Assert.False(animator.GetBool("Life"));
+		Host.Wait(6);
+		Assert.True(animator.GetBool("Life"));
 	}
 
 	[Fact]
