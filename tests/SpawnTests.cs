@@ -61,16 +61,29 @@ public class SpawnTests : GameTest
 		Assert.True(Near(respawn.ZombiesCivil[0], respawn.PointRespawn[0]));
 	}
 
-	[Fact]
-	public void AnAreaFillsItsPointsAfterThePlayerEntersAndAgainWhenItsZombiesAreGone()
+	static Respawn Area(RespawnBegin begin, GameObject[] civils, GameObject[] points)
 	{
-		RespawnBegin begin = Stage();
 		Respawn area = Scenes.Make("Area", Vector3.zero, null).AddComponent<Respawn>();
 		area.ZombieSoldier = begin.ZombieSoldier;
 		area.ZombiePoliceman = begin.ZombiePoliceman;
 		area.ZombieNurce = begin.ZombieNurce;
-		area.ZombiesCivil = begin.ZombiesCivil;
-		area.PointRespawn = begin.PointRespawn;
+		area.ZombiesCivil = civils;
+		area.PointRespawn = points;
+		return area;
+	}
+
+	/// <summary>Puts an area in the stage, runs its first frame and lets the player in.</summary>
+	static void Enter(Respawn area)
+	{
+		Host.Frame();
+		Host.Enter(area.gameObject, Player);
+	}
+
+	[Fact]
+	public void AnAreaFillsItsPointsAfterThePlayerEntersAndAgainWhenItsZombiesAreGone()
+	{
+		RespawnBegin begin = Stage();
+		Respawn area = Area(begin, begin.ZombiesCivil, begin.PointRespawn);
 		Host.Wait(0.5f);
 		Assert.Equal(0, Active(begin.ZombiesCivil));
 		Host.Enter(area.gameObject, Player);
@@ -84,24 +97,11 @@ public class SpawnTests : GameTest
 		Assert.InRange(Active(begin.ZombiesCivil), 2, 4);
 	}
 
-	static Respawn Area(RespawnBegin begin, GameObject[] civils, GameObject[] points)
-	{
-		Respawn area = Scenes.Make("Area", Vector3.zero, null).AddComponent<Respawn>();
-		area.ZombieSoldier = begin.ZombieSoldier;
-		area.ZombiePoliceman = begin.ZombiePoliceman;
-		area.ZombieNurce = begin.ZombieNurce;
-		area.ZombiesCivil = civils;
-		area.PointRespawn = points;
-		Host.Frame();
-		Host.Enter(area.gameObject, Player);
-		return area;
-	}
-
 	[Fact]
 	public void AnAreaWithTwoCivilZombiesFillsItsPointsWithoutHanging()
 	{
 		RespawnBegin begin = Stage();
-		Area(begin, begin.ZombiesCivil.Take(2).ToArray(), begin.PointRespawn);
+		Enter(Area(begin, begin.ZombiesCivil.Take(2).ToArray(), begin.PointRespawn));
 		Assert.True(Task.Run(() => Host.Frame()).Wait(5000));
 		Assert.Equal(2, Active(begin.ZombiesCivil));
 	}
@@ -112,7 +112,7 @@ public class SpawnTests : GameTest
 		RespawnBegin begin = Stage();
 		Corpse(begin.ZombiesCivil[1]);
 		Corpse(begin.ZombiesCivil[2]);
-		Area(begin, begin.ZombiesCivil, Enumerable.Repeat(begin.PointRespawn, 10).SelectMany(p => p).ToArray());
+		Enter(Area(begin, begin.ZombiesCivil, Enumerable.Repeat(begin.PointRespawn, 10).SelectMany(p => p).ToArray()));
 		Host.Frame();
 		Assert.True(begin.ZombiesCivil[0].activeSelf && begin.ZombiesCivil[3].activeSelf);
 	}
@@ -123,7 +123,7 @@ public class SpawnTests : GameTest
 		RespawnBegin begin = Stage();
 		Player.GetComponent<PlayerMachineAmmo>().iReload = 0;
 		Corpse(begin.ZombiesCivil[1]);
-		Area(begin, begin.ZombiesCivil.Take(2).ToArray(), begin.PointRespawn);
+		Enter(Area(begin, begin.ZombiesCivil.Take(2).ToArray(), begin.PointRespawn));
 		Host.Frame();
 		Assert.True(begin.ZombieSoldier.activeSelf);
 		Assert.Equal(0, Active(begin.ZombiesCivil));
