@@ -110,7 +110,7 @@ public class API_Demo : MonoBehaviour
 								case ControllerModes.Static:
 										
 					Axes(StaticJoyName);
-					Anign(StaticJoyName);
+					Align(StaticJoyName);
 					Sens(StaticJoyName);
 										Offset (StaticJoyName);
 					JoystickAndBorder(StaticJoyName);
@@ -122,7 +122,7 @@ public class API_Demo : MonoBehaviour
 				case ControllerModes.Dynamic:
 										
 					Axes(DynamicJoyName);
-					Anign(DynamicJoyName);
+					Align(DynamicJoyName);
 					Sens(DynamicJoyName);
 					Offset(DynamicJoyName);
 					JoystickAndBorder(DynamicJoyName);
@@ -132,7 +132,7 @@ public class API_Demo : MonoBehaviour
 				case ControllerModes.Touchpad:
 										
 					Axes(TouchpadName);
-					Anign(TouchpadName);
+					Align(TouchpadName);
 					Sens(TouchpadName);
 					Offset(TouchpadName);
 					TouchZoneAndSmooth(TouchpadName,false,false);
@@ -140,7 +140,7 @@ public class API_Demo : MonoBehaviour
 				
 				case ControllerModes.Button:
 					
-					Anign(OtherBtnName);
+					Align(OtherBtnName);
 					Offset(OtherBtnName);
 					TouchZoneAndSmooth(OtherBtnName,false,true);
 										break;
@@ -207,7 +207,7 @@ void Axes(string ctrlName)
 		GUILayout.EndHorizontal ();
 	}
 
-	void Anign (string ctrlName)
+	void Align (string ctrlName)
         {
 		// Align - enum switch. Aligning the controller and Touch Zone on the screen
 		 ControllerAlign align = InputManager.GetAlign (ctrlName);
@@ -245,16 +245,14 @@ void Axes(string ctrlName)
 			minY = -35;
 	  }
 
-	  // This variable holds the X offset despite its name.
-	  float offY = InputManager.GetOffsetX (ctrlName);
-	  offY = customSlider("Offset X",offY,minX, 35);
-	  InputManager.SetOffsetX (ctrlName, offY);
+	  float offX = InputManager.GetOffsetX (ctrlName);
+	  offX = customSlider("Offset X",offX,minX, 35);
+	  InputManager.SetOffsetX (ctrlName, offX);
 	 
 	  
-	  // This variable holds the Y offset despite its name.
-	  float offX = InputManager.GetOffsetY (ctrlName);
-	  offX = customSlider("Offset Y",offX, minY, 35);
-	  InputManager.SetOffsetY (ctrlName, offX);
+	  float offY = InputManager.GetOffsetY (ctrlName);
+	  offY = customSlider("Offset Y",offY, minY, 35);
+	  InputManager.SetOffsetY (ctrlName, offY);
 	}
 
 	void JoystickAndBorder(string joyName)

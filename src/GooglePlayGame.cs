@@ -14,7 +14,7 @@ public class GooglePlayGame : MonoBehaviour
 
 	private Texture defaulttexture;
 
-	private bool IsSubmitScoreAlaliable;
+	private bool IsSubmitScoreAvailable;
 
 	private GPLeaderBoard loadedLeaderBoard;
 

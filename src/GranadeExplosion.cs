@@ -73,14 +73,14 @@ public class GranadeExplosion : MonoBehaviour
             // The lookup is by name, so it finds whichever object has that name.
             if (NameEnemyOld != sname)
             {          
-                EnemyControl ec1 = GameObject.Find(sname).GetComponent<EnemyControl>();
+                EnemyControl enemyControl = GameObject.Find(sname).GetComponent<EnemyControl>();
 
                 NameEnemyOld = sname;
 
-                if (ec1 != null && !ec1.isDead())
+                if (enemyControl != null && !enemyControl.isDead())
                 {
 
-                    ec1.Explode();
+                    enemyControl.Explode();
                     Debug.Log("Kill " + sname);
                 }
             }

@@ -12,7 +12,7 @@ public class HeadShot : MonoBehaviour
     private GameObject gHead;
     private Transform tNeck;
 
-    private bool bHeaShot;
+    private bool bHeadShot;
 
     // Use this for initialization
     void Start()
@@ -23,7 +23,7 @@ public class HeadShot : MonoBehaviour
     void Update()
     {
 
-        if (bHeaShot)
+        if (bHeadShot)
         {
 
             // This path must match the rig under this object's name, or Find returns null and
@@ -38,13 +38,13 @@ public class HeadShot : MonoBehaviour
             }
 
 
-            bHeaShot = false;
+            bHeadShot = false;
         }
     }
 
     public void setHeadShot()
     {
 
-        bHeaShot = true;
+        bHeadShot = true;
     }
 }

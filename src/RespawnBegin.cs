@@ -30,9 +30,9 @@ public class RespawnBegin : MonoBehaviour
 	{
 		// These objects are looked up by name every frame, so "GameMaster" and "DoorFront" must
 		// exist in the scene.
-		EnemyDown HelopfullEnemyDown = GameObject.Find ("GameMaster").GetComponent <EnemyDown> (); 
+		EnemyDown enemyDown = GameObject.Find ("GameMaster").GetComponent <EnemyDown> (); 
 		OpenDoor openDoor = GameObject.Find ("DoorFront").GetComponent <OpenDoor> ();
-		int Countdown = HelopfullEnemyDown.GetEnemyDown ();
+		int totalZombiesDown = enemyDown.GetEnemyDown ();
 		int iRespawn = 0;
 		int iAux = 0; 
 		float t = Time.time - StartTime; // How much time has passed
@@ -79,13 +79,13 @@ public class RespawnBegin : MonoBehaviour
 		if (seconds > 1 && bDetect) 
 		{
 		
-			int Ziti = GameObject.FindGameObjectsWithTag ("Enemy").Length;
+			int EnemiesInScene = GameObject.FindGameObjectsWithTag ("Enemy").Length;
 
 			iRespawn++;
 			
 			// Spawning happens only while fewer "Enemy"-tagged objects exist than there are civil
 			// zombies.
-			if (Ziti < iZombiesCivil) 
+			if (EnemiesInScene < iZombiesCivil) 
 			{
 				// Civil zombies count as active only before the first spawn (ngo == 0). Nothing
 				// spawns unless iAux stays 0.
@@ -122,22 +122,22 @@ public class RespawnBegin : MonoBehaviour
 						ZombieSoldier.SetActive(true);
 						// The thresholds add up: at 50 kills LevelDifficulty(1) runs three times
 						// and Turbo ends at 4.
-						if(Countdown >= 10)
+						if(totalZombiesDown >= 10)
 						{
 							ZombieSoldier.GetComponent <EnemyControl> ().LevelDifficulty(1);
 							ZombieSoldier.GetComponent <EnemyControl> ().Turbo(2);
 						}
-						if(Countdown >= 30)
+						if(totalZombiesDown >= 30)
 						{
 							ZombieSoldier.GetComponent <EnemyControl> ().LevelDifficulty(1);
 							ZombieSoldier.GetComponent <EnemyControl> ().Turbo(3);
 						}
-						if(Countdown >= 50)
+						if(totalZombiesDown >= 50)
 						{
 							ZombieSoldier.GetComponent <EnemyControl> ().LevelDifficulty(1);
 							ZombieSoldier.GetComponent <EnemyControl> ().Turbo(4);
 						}
-						if(Countdown >= 100)
+						if(totalZombiesDown >= 100)
 						{
 							ZombieSoldier.GetComponent <EnemyControl> ().LevelDifficulty(1);
 							ZombieSoldier.GetComponent <EnemyControl> ().Turbo(5);
@@ -149,22 +149,22 @@ public class RespawnBegin : MonoBehaviour
 					{
 						ZombiePoliceman.transform.position = PointRespawn[ngo].transform.position;
 						ZombiePoliceman.SetActive(true);
-						if(Countdown >= 10)
+						if(totalZombiesDown >= 10)
 						{
 							ZombiePoliceman.GetComponent <EnemyControl> ().LevelDifficulty(1);
 							ZombiePoliceman.GetComponent <EnemyControl> ().Turbo(2);
 						}
-						if(Countdown >= 30)
+						if(totalZombiesDown >= 30)
 						{
 							ZombiePoliceman.GetComponent <EnemyControl> ().LevelDifficulty(1);
 							ZombiePoliceman.GetComponent <EnemyControl> ().Turbo(3);
 						}
-						if(Countdown >= 50)
+						if(totalZombiesDown >= 50)
 						{
 							ZombiePoliceman.GetComponent <EnemyControl> ().LevelDifficulty(1);
 							ZombiePoliceman.GetComponent <EnemyControl> ().Turbo(4);
 						}
-						if(Countdown >= 100)
+						if(totalZombiesDown >= 100)
 						{
 							ZombiePoliceman.GetComponent <EnemyControl> ().LevelDifficulty(1);
 							ZombiePoliceman.GetComponent <EnemyControl> ().Turbo(5);
@@ -176,22 +176,22 @@ public class RespawnBegin : MonoBehaviour
 					{
 						ZombieNurce.transform.position = PointRespawn[ngo].transform.position;
 						ZombieNurce.SetActive(true);
-						if(Countdown >= 10)
+						if(totalZombiesDown >= 10)
 						{
 							ZombieNurce.GetComponent <EnemyControl> ().LevelDifficulty(1);
 							ZombieNurce.GetComponent <EnemyControl> ().Turbo(2);
 						}
-						if(Countdown >= 30)
+						if(totalZombiesDown >= 30)
 						{
 							ZombieNurce.GetComponent <EnemyControl> ().LevelDifficulty(1);
 							ZombieNurce.GetComponent <EnemyControl> ().Turbo(3);
 						}
-						if(Countdown >= 50)
+						if(totalZombiesDown >= 50)
 						{
 							ZombieNurce.GetComponent <EnemyControl> ().LevelDifficulty(1);
 							ZombieNurce.GetComponent <EnemyControl> ().Turbo(4);
 						}
-						if(Countdown >= 100)
+						if(totalZombiesDown >= 100)
 						{
 							ZombieNurce.GetComponent <EnemyControl> ().LevelDifficulty(1);
 							ZombieNurce.GetComponent <EnemyControl> ().Turbo(5);
@@ -214,17 +214,17 @@ public class RespawnBegin : MonoBehaviour
 						{	
 							ZombiesCivil[iRespawn].transform.position = PointRespawn[i].transform.position;
 							ZombiesCivil[iRespawn].SetActive(true);
-							if(Countdown >= 10)
+							if(totalZombiesDown >= 10)
 							{
 								ZombiesCivil[iRespawn].GetComponent <EnemyControl> ().LevelDifficulty(1);
 								ZombiesCivil[iRespawn].GetComponent <EnemyControl> ().Turbo(2);
 							}
-							if(Countdown >= 50)
+							if(totalZombiesDown >= 50)
 							{
 								ZombiesCivil[iRespawn].GetComponent <EnemyControl> ().LevelDifficulty(1);
 								ZombiesCivil[iRespawn].GetComponent <EnemyControl> ().Turbo(3);
 							}
-							if(Countdown >= 100)
+							if(totalZombiesDown >= 100)
 							{
 								ZombiesCivil[iRespawn].GetComponent <EnemyControl> ().LevelDifficulty(1);
 								ZombiesCivil[iRespawn].GetComponent <EnemyControl> ().Turbo(3.5f);

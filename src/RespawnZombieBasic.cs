@@ -10,15 +10,15 @@ public class RespawnZombieBasic : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{    
-		EnemyDown HelopfullEnemyDown = GameObject.Find ("GameMaster").GetComponent <EnemyDown> (); 
-		int Countdown = HelopfullEnemyDown.GetEnemyDown ();
+		EnemyDown enemyDown = GameObject.Find ("GameMaster").GetComponent <EnemyDown> (); 
+		int totalZombiesDown = enemyDown.GetEnemyDown ();
 		
 		EnemyControl GetEnemyControl = GetComponent <EnemyControl> ();
 		int iRespaw = GameObject.FindGameObjectsWithTag ("Respawn").Length;
 
 		// Both conditions are checked every frame, so LevelDifficulty(1) and Turbo(2) repeat each
 		// frame while they hold.
-		if(GetEnemyControl.isRespawn() && Countdown >= 6)	
+		if(GetEnemyControl.isRespawn() && totalZombiesDown >= 6)	
 		{
 			GetEnemyControl.LevelDifficulty(1);
 			GetEnemyControl.Turbo(2);

@@ -25,16 +25,16 @@ public class RespawnZombiePrefab : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		EnemyDown HelopfullEnemyDown = GameObject.Find ("GameMaster").GetComponent <EnemyDown> (); 
-		int Countdown = HelopfullEnemyDown.GetEnemyDown ();
-		int Ziti = GameObject.FindGameObjectsWithTag ("Enemy").Length;
+		EnemyDown enemyDown = GameObject.Find ("GameMaster").GetComponent <EnemyDown> (); 
+		int totalZombiesDown = enemyDown.GetEnemyDown ();
+		int EnemiesInScene = GameObject.FindGameObjectsWithTag ("Enemy").Length;
 		
 		
 		// Each frame adds the frame time, so a zombie is placed once per fTimeRespawn.
 		fCurrentTime = fCurrentTime + Time.deltaTime ;
 
 		// Starts after more than 3 kills, clearing the timer and arming the first spawn.
-		if (Countdown > 3 && !bStart)
+		if (totalZombiesDown > 3 && !bStart)
 		{
 			bStart = true;
 			fCurrentTime = 0;
@@ -60,13 +60,13 @@ public class RespawnZombiePrefab : MonoBehaviour
 		} 
 		if (bStart) 
 		{
-			if(iRespawn > 4 && Ziti <= ZombiesinScene && iZombie > 0)
+			if(iRespawn > 4 && EnemiesInScene <= ZombiesinScene && iZombie > 0)
 			{
 				iZombie--;
 			}
 			if (iRespawn >= LocalRespawn.Length) 
 			{
-				print ("ZombieNumber: " + Ziti);
+				print ("ZombieNumber: " + EnemiesInScene);
 				// This wraps to 1, not 0, so point 0 is used only on the first pass.
 				iRespawn = 1;
 				fCurrentTime = 0;			
@@ -81,7 +81,7 @@ public class RespawnZombiePrefab : MonoBehaviour
 				{
 					bRespawn = true;
 				}
-				if (Ziti >= ZombiesinScene) 
+				if (EnemiesInScene >= ZombiesinScene) 
 				{
 					bRespawn = false;
 				}									

@@ -31,9 +31,9 @@ public class RespawnZombiesInfinityWave : MonoBehaviour
 	void Update () 
 	{
 		OpenDoor openDoor = GameObject.Find ("DoorFront").GetComponent <OpenDoor> ();
-		EnemyDown HelopfullEnemyDown = GameObject.Find ("GameMaster").GetComponent <EnemyDown> (); 
-		int TotalRespain = GameObject.FindGameObjectsWithTag ("Respawn").Length;
-		int Countdown = HelopfullEnemyDown.GetEnemyDown ();
+		EnemyDown enemyDown = GameObject.Find ("GameMaster").GetComponent <EnemyDown> (); 
+		int PointRespawnLength = GameObject.FindGameObjectsWithTag ("Respawn").Length;
+		int totalZombiesDown = enemyDown.GetEnemyDown ();
 		
 		// Spawning pauses while the active zombies reach iTotalNumberZombiesScene (default 4), and
 		// resumes below it.
@@ -49,7 +49,7 @@ public class RespawnZombiesInfinityWave : MonoBehaviour
 
 		// The frame time is added every frame, so a zombie is placed once per fTimeRespawn.
 		fCurrentTime = fCurrentTime + Time.deltaTime ;
-		if (Countdown > 1 && !bPausa && fCurrentTime > fTimeRespawn ) 
+		if (totalZombiesDown > 1 && !bPausa && fCurrentTime > fTimeRespawn ) 
 		{				
 			fStartTime = Time.time;
 			fCurrentTime = 0;
@@ -61,11 +61,11 @@ public class RespawnZombiesInfinityWave : MonoBehaviour
 			}
 			// The integer Random.Range excludes its maximum: with 5 points it returns 1..4, so
 			// point 0 is never chosen and at least two points are needed.
-			iRespaw = Random.Range(1, TotalRespain);
+			iRespaw = Random.Range(1, PointRespawnLength);
 			Zombies[iZombieRes].transform.position = PointRespawn[iRespaw].transform.position;
 			Zombies[iZombieRes].SetActive(true);
 			EnemyControl GetEnemyControl = Zombies[iZombieRes].GetComponent <EnemyControl> ();
-			if (Countdown >= 12) 
+			if (totalZombiesDown >= 12) 
 			{
 				GetEnemyControl.LevelDifficulty(1);
 				GetEnemyControl.Turbo (2);

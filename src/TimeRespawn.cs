@@ -17,8 +17,8 @@ public class TimeRespawn : MonoBehaviour {
 	void Update () 
 	{
 		int NumeroEnemy = GameObject.FindGameObjectsWithTag ("Enemy").Length;
-		int TotalRespain = GameObject.FindGameObjectsWithTag ("RespawnPrefab").Length;
-		GameObject[] ALLTotalRespain = GameObject.FindGameObjectsWithTag ("RespawnPrefab");
+		int TotalRespawn = GameObject.FindGameObjectsWithTag ("RespawnPrefab").Length;
+		GameObject[] AllRespawn = GameObject.FindGameObjectsWithTag ("RespawnPrefab");
 		OpenDoor openDoor = GameObject.Find ("DoorFront").GetComponent <OpenDoor> ();
 
 		fCurrentTime = fCurrentTime + Time.time ;

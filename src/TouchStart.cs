@@ -58,9 +58,9 @@ public class TouchStart : MonoBehaviour
 	{
 		if (bVerify) 
 		{
-			guiDialog iDialog = gDialog.GetComponent <guiDialog> () as guiDialog;
-			iDialog.reset ();
-			int iMsgReturn = iDialog.msgbox ("Wait for game loading...", -1);			
+			guiDialog dialog = gDialog.GetComponent <guiDialog> () as guiDialog;
+			dialog.reset ();
+			int iMsgReturn = dialog.msgbox ("Wait for game loading...", -1);			
 		}
 
 	}

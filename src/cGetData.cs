@@ -64,7 +64,7 @@ public class cGetData : MonoBehaviour
     /// </summary>
     void OnGUI()
     {
-		guiDialog iDialog = gDialog.GetComponent <guiDialog> () as guiDialog;
+		guiDialog dialog = gDialog.GetComponent <guiDialog> () as guiDialog;
 		if (bSave == true) 
 		{
 			string sMsg = string.Empty;
@@ -80,8 +80,8 @@ public class cGetData : MonoBehaviour
 			{
 				sMsg = "Wait for game loading...";
 			}
-			iDialog.reset ();
-			int iMsgReturn = iDialog.msgbox (sMsg, -1);			
+			dialog.reset ();
+			int iMsgReturn = dialog.msgbox (sMsg, -1);			
 		}
 		// The OK box is checked first, so only one box is drawn per frame.
 		if (bMsgBoxOk == true) 
@@ -99,8 +99,8 @@ public class cGetData : MonoBehaviour
 			{
 				sMsg = "You must enter at least 5 letters to continue.";
 			}	
-			iDialog.reset ();
-			int iMsgReturn = iDialog.msgbox (sMsg, 0);
+			dialog.reset ();
+			int iMsgReturn = dialog.msgbox (sMsg, 0);
 
 
 			if (iMsgReturn == 0) 
@@ -126,8 +126,8 @@ public class cGetData : MonoBehaviour
 			{
                 sMsg = "Confirms player name?";
 			}
-			iDialog.reset ();
-			int iMsgReturn = iDialog.msgbox (sMsg, 1);
+			dialog.reset ();
+			int iMsgReturn = dialog.msgbox (sMsg, 1);
 			if(iMsgReturn == 1)
 			{
 				string sPlayerName = string.Empty; 
