@@ -10,8 +10,8 @@ public class AlignGameObjectLeft : MonoBehaviour
 	private void Start()
 	{
 		double dDisplayBase = 480.0;
-		double dDisplayW = (double)Screen.width;
-		double dDisplayH = (double)Screen.height;
+		double dDisplayW = Screen.width;
+		double dDisplayH = Screen.height;
 		double dPercentual = 0.0;
 		double dRazao = 0.0;
 		double dMargemTopo = 0.0;
@@ -21,7 +21,7 @@ public class AlignGameObjectLeft : MonoBehaviour
 		UnityEngine.Debug.Log("dDisplayW = " + dDisplayW.ToString());
 		UnityEngine.Debug.Log("dDisplayH = " + dDisplayH.ToString());
 		UnityEngine.Debug.Log("dPorcentagemWH = " + dPorcentagemWH.ToString());
-		if (dDisplayW > 480.0)
+		if (dDisplayW > dDisplayBase)
 		{
 			dRazao = dDisplayW / dDisplayBase;
 			UnityEngine.Debug.Log("dRazao = " + dRazao.ToString());
@@ -31,7 +31,7 @@ public class AlignGameObjectLeft : MonoBehaviour
 			// World position of the bottom-left screen corner at the near clip plane.
 			Vector3 screenEdge = Camera.main.ScreenToWorldPoint(new Vector3(0f, 0f, Camera.main.nearClipPlane));
 			dMargemTopo = -0.03;
-			dMargemEsquerda = (double)base.transform.position.x * dRazao;
+			dMargemEsquerda = base.transform.position.x * dRazao;
 			UnityEngine.Debug.Log("dMargemTopo = " + dMargemTopo.ToString());
 			UnityEngine.Debug.Log("dMargemEsquerda = " + dMargemEsquerda.ToString());
 			UnityEngine.Debug.Log("dDisplayW <1024");

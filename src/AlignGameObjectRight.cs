@@ -9,8 +9,8 @@ public class AlignGameObjectRight : MonoBehaviour
 	private void Start()
 	{
 		double dDisplayBase = 480.0;
-		double dDisplayW = (double)Screen.width;
-		double dDisplayH = (double)Screen.height;
+		double dDisplayW = Screen.width;
+		double dDisplayH = Screen.height;
 		double dPercentual = 0.0;
 		double dRazao = 0.0;
 		double dMargemTopo = 0.0;
@@ -21,7 +21,7 @@ public class AlignGameObjectRight : MonoBehaviour
 		UnityEngine.Debug.Log("dDisplayH = " + dDisplayH.ToString());
 		UnityEngine.Debug.Log("dDisplayBase = " + dDisplayBase.ToString());
 		dPorcentagemWH = (dDisplayW / dDisplayH - 1.0) * 100.0;
-		if (dDisplayW > 480.0)
+		if (dDisplayW > dDisplayBase)
 		{
 			dRazao = dDisplayW / dDisplayBase - 1.0;
 			UnityEngine.Debug.Log("dRazao = " + dRazao.ToString());
@@ -37,7 +37,7 @@ public class AlignGameObjectRight : MonoBehaviour
 				UnityEngine.Debug.Log("dPercentual = " + dPercentual.ToString());
 				Vector3 screenPos = base.transform.InverseTransformDirection(base.transform.position.x, base.transform.position.y, base.transform.position.z);
 				UnityEngine.Debug.Log("screenPos.x = " + screenPos.x.ToString());
-				Vector3 screenEdge = Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width, 0f, Camera.main.nearClipPlane));
+				Vector3 screenEdge = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0f, Camera.main.nearClipPlane));
 				UnityEngine.Debug.Log("dMargemTopo = " + dMargemTopo.ToString());
 				UnityEngine.Debug.Log("dMargemEsquerda = " + dMargemEsquerda.ToString());
 				UnityEngine.Debug.Log("dDisplayW <1024");

@@ -41,21 +41,18 @@ void Update() {
 }
 private void BloodEnemy(string sName, string sBodyPart) {
 	
-		string _name = sName;
-		string _body = sBodyPart;
-		
 		// Null or empty name returns before GameObject.Find, so no search runs for an empty name.
-		if ((_name != null) && (_name != string.Empty)) {
-			EnemyControl enemyXScript = GameObject.Find(_name).GetComponent<EnemyControl>();
+		if ((sName != null) && (sName != string.Empty)) {
+			EnemyControl enemyXScript = GameObject.Find(sName).GetComponent<EnemyControl>();
 			
 			if ((enemyXScript != null) && !enemyXScript.isDead()) {
 				
 				// A head hit triggers the full blood-and-drop death on the next enemy Update; an
 				// empty body part with a name plays reaction 8.
-				if (_body == "HeadCollider") {
+				if (sBodyPart == "HeadCollider") {
 					enemyXScript.ActiveBlood();
 					
-				} else if ((_body == string.Empty) && (_name != string.Empty)) {
+				} else if ((sBodyPart == string.Empty) && (sName != string.Empty)) {
 					enemyXScript.Hit8();
 				}
 			}

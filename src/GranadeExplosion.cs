@@ -65,23 +65,21 @@ public class GranadeExplosion : MonoBehaviour
     private void BloodEnemy(string sName, string sBodyPart)
     {
 
-        string sname = sName;
-        string sbodypart = sBodyPart;
-        if(sname != null && sname != string.Empty)
+        if(sName != null && sName != string.Empty)
         {
             // NameEnemyOld stops an enemy that stays inside from being exploded again every frame.
             // The lookup is by name, so it finds whichever object has that name.
-            if (NameEnemyOld != sname)
+            if (NameEnemyOld != sName)
             {          
-                EnemyControl enemyControl = GameObject.Find(sname).GetComponent<EnemyControl>();
+                EnemyControl enemyControl = GameObject.Find(sName).GetComponent<EnemyControl>();
 
-                NameEnemyOld = sname;
+                NameEnemyOld = sName;
 
                 if (enemyControl != null && !enemyControl.isDead())
                 {
 
                     enemyControl.Explode();
-                    Debug.Log("Kill " + sname);
+                    Debug.Log("Kill " + sName);
                 }
             }
         }

@@ -44,8 +44,6 @@ public class GranadeForce : MonoBehaviour
         {
             GameObject target = GameObject.Find("GranadeTarget");
 
-            Vector3 force = new Vector3(fForce, fForce, 0.0f); 
-
             // The push is applied once: along GranadeTarget's forward at its position, plus an
             // upward push, both fForce, e.g. 300.
             rigidbody.AddForceAtPosition(target.transform.forward * fForce, target.transform.position);

@@ -39,31 +39,26 @@ public class LoadCheckin : MonoBehaviour
 
 	public int GetAmmoPistol()
 	{
-		int iValue = PlayerPrefs.GetInt("AmmoPistol");
-		return iValue;
+		return PlayerPrefs.GetInt("AmmoPistol");
 	}
 
 	public int GetAmmoMachine()
 	{
-		int iValue = PlayerPrefs.GetInt("AmmoMachine");
-		return iValue;
+		return PlayerPrefs.GetInt("AmmoMachine");
 	}
 
 	public int GetMission()
 	{
-		int iValue = PlayerPrefs.GetInt("Mission");
-		return iValue;
+		return PlayerPrefs.GetInt("Mission");
 	}
 
 	public int GetLife()
 	{
-		int iValue = PlayerPrefs.GetInt("Life");
-		return iValue;
+		return PlayerPrefs.GetInt("Life");
 	}
 
 	public int GetScore()
 	{
-		int iValue = PlayerPrefs.GetInt("Score");
-		return iValue;
+		return PlayerPrefs.GetInt("Score");
 	}
 }

@@ -110,8 +110,6 @@ public class ReActiveZombies : MonoBehaviour {
 
 			if(fCurrentTime > fTimeRespawn){
 
-				int zombiesLength= Zombies.Length;
-			
 				if(bStartZombies){
 
 					// Starts at 1, so each pass checks at most iTotalNumberZombiesScene - 1

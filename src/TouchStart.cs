@@ -58,9 +58,9 @@ public class TouchStart : MonoBehaviour
 	{
 		if (bVerify) 
 		{
-			guiDialog dialog = gDialog.GetComponent <guiDialog> () as guiDialog;
+			guiDialog dialog = gDialog.GetComponent <guiDialog> ();
 			dialog.reset ();
-			int iMsgReturn = dialog.msgbox ("Wait for game loading...", -1);			
+			dialog.msgbox ("Wait for game loading...", -1);			
 		}
 
 	}

@@ -16,8 +16,6 @@ public class WaveRespawnZombie : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		int Zombieslength = Zombies.Length;
-		
 		foreach (GameObject daZombie in Zombies) 
 		{			
 			EnemyControl GetEnemyControl = daZombie.GetComponent <EnemyControl> ();

@@ -64,7 +64,7 @@ public class cGetData : MonoBehaviour
     /// </summary>
     void OnGUI()
     {
-		guiDialog dialog = gDialog.GetComponent <guiDialog> () as guiDialog;
+		guiDialog dialog = gDialog.GetComponent <guiDialog> ();
 		if (bSave == true) 
 		{
 			string sMsg = string.Empty;
@@ -81,7 +81,7 @@ public class cGetData : MonoBehaviour
 				sMsg = "Wait for game loading...";
 			}
 			dialog.reset ();
-			int iMsgReturn = dialog.msgbox (sMsg, -1);			
+			dialog.msgbox (sMsg, -1);			
 		}
 		// The OK box is checked first, so only one box is drawn per frame.
 		if (bMsgBoxOk == true) 

@@ -41,34 +41,34 @@ public class guiAmmo : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		this.DisplayW = (double)Screen.width;
-		this.DisplayH = (double)Screen.height;
+		this.DisplayW = Screen.width;
+		this.DisplayH = Screen.height;
 		// A width of exactly 800 matches none of the first three branches and uses the fixed
 		// fallback below.
 		if (Screen.width > 800 && Screen.width < 1024)
 		{
 			// Integer division: 20% of 481 pixels is 96, not 96.2.
-			this.MarginTop = (double)(Screen.height * 20 / 100 + this.MachineButton.OffsetY * 2f);
-			this.MarginLeft = (double)(Screen.width * 87 / 100 - this.MachineButton.OffsetX);
+			this.MarginTop = Screen.height * 20 / 100 + this.MachineButton.OffsetY * 2f;
+			this.MarginLeft = Screen.width * 87 / 100 - this.MachineButton.OffsetX;
 		}
 		else if (Screen.width < 800)
 		{
-			this.MarginTop = (double)(Screen.height * 20 / 100 + this.MachineButton.OffsetY * 2f);
-			this.MarginLeft = (double)(Screen.width * 87 / 100 - this.MachineButton.OffsetX);
+			this.MarginTop = Screen.height * 20 / 100 + this.MachineButton.OffsetY * 2f;
+			this.MarginLeft = Screen.width * 87 / 100 - this.MachineButton.OffsetX;
 		}
 		else if (Screen.width >= 1024)
 		{
-			this.MarginTop = (double)(Screen.height * 20 / 100 + this.MachineButton.OffsetY * 2f);
+			this.MarginTop = Screen.height * 20 / 100 + this.MachineButton.OffsetY * 2f;
 			// At 1024 and wider the button offset is subtracted six times over to move further
 			// left.
-			this.MarginLeft = (double)(Screen.width * 87 / 100 - this.MachineButton.OffsetX * 6f);
+			this.MarginLeft = Screen.width * 87 / 100 - this.MachineButton.OffsetX * 6f;
 		}
 		else
 		{
-			this.MarginTop = (double)(Screen.height * 20 / 100);
-			this.MarginLeft = (double)Screen.width * 83.5 / 100.0;
+			this.MarginTop = Screen.height * 20 / 100;
+			this.MarginLeft = Screen.width * 83.5 / 100.0;
 		}
-		this.MarginBottom = this.DisplayH - (double)(Screen.height * 30 / 100) + (double)(this.MachineButton.OffsetY * 2f);
+		this.MarginBottom = this.DisplayH - Screen.height * 30 / 100 + this.MachineButton.OffsetY * 2f;
 		this.Reason = this.DisplayW / this.DisplayBase;
 		this.dFontBase = this.dFontSize * this.Reason;
 	}

@@ -34,10 +34,10 @@ public class guiDialog : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		this.DisplayW = (double)Screen.width;
-		this.DisplayH = (double)Screen.height;
-		this.MarginTop = (double)(Screen.height / 2);
-		this.MarginLeft = (double)(Screen.width / 2);
+		this.DisplayW = Screen.width;
+		this.DisplayH = Screen.height;
+		this.MarginTop = Screen.height / 2;
+		this.MarginLeft = Screen.width / 2;
 		this.Reason = this.DisplayW / this.DisplayBase;
 		this.dFontBase = this.dFontSize * this.Reason;
 	}
@@ -53,7 +53,6 @@ public class guiDialog : MonoBehaviour
 		GUI.skin = this.SciSkin;
 		GUIStyle style = new GUIStyle();
 		style.richText = true;
-		string empty = string.Empty;
 		// The box is 40% of the width and 80% of the height: 800x480 gives 320x384.
 		float boxWidth = (float)this.DisplayW - (float)(this.DisplayW * 60.0 / 100.0);
 		float boxHeight = (float)this.DisplayH - (float)(this.DisplayH * 20.0 / 100.0);
