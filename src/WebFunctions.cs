@@ -111,7 +111,7 @@ public class WebFunctions : MonoBehaviour
 	public void criaCodigoUsuario(string nomeUsuario)
 	{
 		// The name is escaped, so its characters cannot change the query.
-		base.StartCoroutine(this.wsCriaUsuario(this.enderecoServico + "wb/novoUsuario.asmx/Salva?slogin=" + System.Uri.EscapeDataString(nomeUsuario)));
+		base.StartCoroutine(this.wsCriaUsuario(this.enderecoServico + "wb/novoUsuario.asmx/Salva?slogin=" + Uri.EscapeDataString(nomeUsuario)));
 	}
 
 	/// <summary>
